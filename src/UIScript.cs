@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class UIScript : MonoBehaviour
+{
+
+	public void ShowAchivements(){
+		PlayGamesScript.ShowAchivementsUI();
+	}
+
+	public void ShowLeaderboards(){
+			PlayGamesScript.ShowLeaderboardsUI ();
+	}
+}
