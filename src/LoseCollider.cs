@@ -9,6 +9,10 @@ public class LoseCollider : MonoBehaviour
     void Start()
     {
         hehe = 0;
+        if (!PlayerPrefs.HasKey("Goal"))
+        {
+            PlayerPrefs.SetInt("Goal", Random.Range(6, 8));
+        }
     }
 
     void OnTriggerEnter2D(Collider2D trigger)

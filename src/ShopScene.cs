@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ShopScene : MonoBehaviour
+{
+    public static GameObject currentParticle;
+    public static GameObject currentSphere;
+}
