@@ -78,7 +78,7 @@ public class GameObject : Object
         return copy;
     }
 
-    public IEnumerable<GameObject> Tree()
+    internal IEnumerable<GameObject> Tree()
     {
         yield return this;
         foreach (Transform child in transform.children.ToArray())
