@@ -50,15 +50,14 @@ public static class Program
                 Input.touches.Add(new Touch { phase = TouchPhase.Began, position = new Vector2(Number(w[1]), Number(w[2])) });
                 break;
             case "hit":
-                GameObject target = GameObject.Find(w[1]), ball = GameObject.FindGameObjectWithTag("point-ball");
-                if (Time.timeScale == 0f)
+                GameObject target = GameObject.Find(w[1]) ?? throw new FormatException(), ball = GameObject.FindGameObjectWithTag("point-ball");
+                Collider2D body = ball.GetComponent<Collider2D>(), edge = ball.transform.GetChild(0).GetComponent<Collider2D>();
+                Engine.contacts.Add(() =>
                 {
-                    Console.WriteLine("the game stands still: no contact");
-                    break;
-                }
-                target.SendMessage("OnTriggerEnter2D", ball.GetComponent<Collider2D>());
-                target.SendMessage("OnTriggerEnter2D", ball.transform.GetChild(0).GetComponent<Collider2D>());
-                target.SendMessage("OnCollisionEnter2D", new Collision2D());
+                    target.SendMessage("OnTriggerEnter2D", body);
+                    target.SendMessage("OnTriggerEnter2D", edge);
+                    target.SendMessage("OnCollisionEnter2D", new Collision2D());
+                });
                 break;
             case "press":
                 GameObject.Find(w[1]).SendMessage(w[2], w.Length > 3 ? w[3] : null);

@@ -137,6 +137,7 @@ public static class Engine
     internal static List<(GameObject obj, double due)> destroys = new List<(GameObject, double)>();
     static List<(MonoBehaviour owner, IEnumerator routine, double due)> routines = new List<(MonoBehaviour, IEnumerator, double)>();
     internal static double clock;
+    public static List<Action> contacts = new List<Action>();   // the host's contacts, told in the next physics step
 
     public static void Frame()
     {
@@ -146,15 +147,20 @@ public static class Engine
         {
             Each("FixedUpdate");
             foreach (GameObject g in live) g.GetComponent<Rigidbody2D>()?.Step(Time.deltaTime);
+            foreach (Action contact in contacts) contact();
         }
+        contacts.Clear();   // a paused game steps no physics, so it has no contacts
         Each("Update");
-        var due = routines.FindAll(r => r.due <= clock);
-        routines.RemoveAll(r => r.due <= clock);
-        foreach (var r in due) if (r.owner) Resume(r.owner, r.routine);
-        var gone = destroys.FindAll(d => d.due <= clock);
-        destroys.RemoveAll(d => d.due <= clock);
-        foreach (var d in gone) DestroyNow(d.obj);
+        foreach (var r in Take(routines, r => r.due <= clock)) if (r.owner) Resume(r.owner, r.routine);
+        foreach (var d in Take(destroys, d => d.due <= clock)) DestroyNow(d.obj);
         Input.touches.Clear();
+    }
+
+    static List<T> Take<T>(List<T> list, Predicate<T> due)
+    {
+        List<T> taken = list.FindAll(due);
+        list.RemoveAll(due);
+        return taken;
     }
 
     // Start goes to the scripts not yet started, also those made on the way; the rest to the started ones

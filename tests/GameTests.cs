@@ -155,7 +155,7 @@ public class GameTests : IDisposable
         Assert.Equal(0f, Find("Glow").GetComponent<ParticleSystem>().rateOverTime);
         Play("wait 0.96");
         Assert.Equal(1, Count("Sphere(Clone)"));
-        Play("wait 0.04");
+        Play("wait 0.06");
         Assert.Equal(0, Count("Sphere(Clone)"));
     }
 
@@ -222,15 +222,14 @@ public class GameTests : IDisposable
     {
         StartGame(3f);
         float best = Saved.highscoreB;
-        Play("hit spikesLeft(Clone)");
+        Play("hit spikesLeft(Clone);wait 0.02");
         Assert.Equal((long)(best * 10000), PlayGamesPlatform.Instance.scores["LEADERBOARD_ID_SPEED"]);
         Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
         Assert.Contains("<highscoreB>", PlayerPrefs.GetString("save"));
         Assert.Equal(0, PointsSpawner.maxPoints);
-        Play("wait 0.02");
         string score = TextOf("ScoreText");
         Vector3 ball = At("Ball(Clone)"), spikes = At("spikesLeft(Clone)");
-        Assert.Contains("no contact", Play("wait 1;hit spikesLeft(Clone)"));
+        Play("wait 1;hit spikesLeft(Clone);wait 0.02");
         Assert.Equal(1, PlayerPrefs.GetInt("Ads"));
         Assert.Equal(score, TextOf("ScoreText"));
         Assert.Equal(ball, At("Ball(Clone)"));
@@ -246,7 +245,7 @@ public class GameTests : IDisposable
         int goal = PlayerPrefs.GetInt("Goal");
         Assert.InRange(goal, 6, 7);
         for (int loss = 1; loss <= goal; loss++)
-            Assert.Equal(loss == goal, Play("hit spikesLeft(Clone);press Buttons LoadLevel Game;wait 2.7").Contains("[Ads] showing video"));
+            Assert.Equal(loss == goal, Play("hit spikesLeft(Clone);wait 0.02;press Buttons LoadLevel Game;wait 2.7").Contains("[Ads] showing video"));
         Assert.Equal(0, PlayerPrefs.GetInt("Ads"));
         Assert.InRange(PlayerPrefs.GetInt("Goal"), 6, 7);
     }
@@ -255,8 +254,8 @@ public class GameTests : IDisposable
     public void TheSavedGameOutlastsTheProgramButNotTheSignIn()
     {
         StartGame(5.1f);
-        Play("hit StarArea;hit Star(Clone);hit spikesLeft(Clone)");
         float best = Saved.highscoreB;
+        Play("hit StarArea;hit Star(Clone);hit spikesLeft(Clone);wait 0.02");
         Assert.Contains("signed in", Launch());
         Assert.Equal(1, Saved.stars);
         Assert.Equal(best, Saved.highscoreB);
