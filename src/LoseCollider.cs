@@ -31,7 +31,7 @@ public class LoseCollider : MonoBehaviour
 
             SaveManager.Instance.Save();
 
-            if (adsShower == PlayerPrefs.GetInt("Goal") && Advertisement.IsReady("video"))
+            if (adsShower >= PlayerPrefs.GetInt("Goal") && Advertisement.IsReady("video"))
             {
                 adsShower = 0;
                 PlayerPrefs.SetInt("Goal", Random.Range(6, 8));

@@ -5,6 +5,7 @@ using System.IO;
 using System.Reflection;
 using GooglePlayGames;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -244,10 +245,18 @@ public class GameTests : IDisposable
         StartGame(2.7f);
         int goal = PlayerPrefs.GetInt("Goal");
         Assert.InRange(goal, 6, 7);
+        string Lose() => Play("hit spikesLeft(Clone);wait 0.02;press Buttons LoadLevel Game;wait 2.7");
         for (int loss = 1; loss <= goal; loss++)
-            Assert.Equal(loss == goal, Play("hit spikesLeft(Clone);wait 0.02;press Buttons LoadLevel Game;wait 2.7").Contains("[Ads] showing video"));
+            Assert.Equal(loss == goal, Lose().Contains("[Ads] showing video"));
         Assert.Equal(0, PlayerPrefs.GetInt("Ads"));
-        Assert.InRange(PlayerPrefs.GetInt("Goal"), 6, 7);
+        goal = PlayerPrefs.GetInt("Goal");
+        Assert.InRange(goal, 6, 7);
+        // no ad loaded at the goal: the next loss with one loaded shows it
+        Advertisement.loaded = false;
+        for (int loss = 1; loss <= goal; loss++)
+            Assert.DoesNotContain("[Ads]", Lose());
+        Advertisement.loaded = true;
+        Assert.Contains("[Ads] showing video", Lose());
     }
 
     [Fact]
