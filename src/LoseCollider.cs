@@ -3,12 +3,12 @@ using UnityEngine.Advertisements;
 
 public class LoseCollider : MonoBehaviour
 {
-    public static int hehe;
+    public static int lost;
     private int adsShower;
 
     void Start()
     {
-        hehe = 0;
+        lost = 0;
         if (!PlayerPrefs.HasKey("Goal"))
         {
             PlayerPrefs.SetInt("Goal", Random.Range(6, 8));
@@ -19,7 +19,7 @@ public class LoseCollider : MonoBehaviour
     {
         if (trigger.CompareTag("spikes-ball"))
         {
-            hehe = 1;
+            lost = 1;
             PlayGamesScript.AddScoreToLeaderboard("LEADERBOARD_ID_SPEED", (int)(SaveManager.Instance.state.highscoreB*10000));
 
             adsShower = PlayerPrefs.GetInt("Ads", adsShower);

@@ -12,7 +12,7 @@ public class LoseMenu : MonoBehaviour
 
     void Update()
     {
-        if (LoseCollider.hehe == 1)
+        if (LoseCollider.lost == 1)
         {
             GameIsPaused = true;
             Time.timeScale = 0f;
