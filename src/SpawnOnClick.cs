@@ -32,8 +32,8 @@ public class SpawnOnClick : MonoBehaviour
             if (Input.GetTouch(i).phase == TouchPhase.Began)
             {
                 Debug.Log("SPAWNED");
-                Vector3 checkCheck = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
-                isTouching = Physics2D.OverlapCircle(checkCheck, sphereCheckRadius, sphereLayer);
+                Vector3 touchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
+                isTouching = Physics2D.OverlapCircle(touchPoint, sphereCheckRadius, sphereLayer);
 
                 if(!isTouching && AfterCorutine == true && LoseMenu.GameIsPaused == false){
                     Vector3 position = Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position);
