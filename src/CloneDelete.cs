@@ -5,7 +5,7 @@ public class CloneDelete : MonoBehaviour
     public GameObject SphereToDelte;
     public float fadeOutTime = 1f;
 
-    private int max = 0;
+    private int touches = 0;
     
     public AudioClip sound;
     private int once = 0;
@@ -47,11 +47,11 @@ public class CloneDelete : MonoBehaviour
         for(int i = 0; i < Input.touchCount; i++){
             if (Input.GetTouch(i).phase == TouchPhase.Began && !GameObject.Find("SphereSpawner").GetComponent<SpawnOnClick>().isTouching)
             {
-                max++;
+                touches++;
             }
         }
 
-        if(max >= 2){
+        if(touches >= 2){
             GlowDeath();
         }
 
